@@ -36,7 +36,7 @@ namespace seedparamsearch2
             // Entries 0..226 mix with t[i+397], which has not yet been rewritten in this pass.
             for (i = 0; i <= 227 - 1; i++)
             {
-                d[0] = (UInt32)((this.t[i] & 0x80000000U) | (this.t[i + 1] & 0x7FFFFFFFU));
+                d[0] = (this.t[i] & 0x80000000U) | (this.t[i + 1] & 0x7FFFFFFFU);
                 d[1] = (d[0] >> 1) ^ this.t[i + 397];
                 if (d[0] % 2 == 1)
                 {
@@ -51,7 +51,7 @@ namespace seedparamsearch2
             // loops must run in this order.
             for (i = 227; i <= 623 - 1; i++)
             {
-                d[0] = (UInt32)((this.t[i] & 0x80000000U) | (this.t[i + 1] & 0x7FFFFFFFU));
+                d[0] = (this.t[i] & 0x80000000U) | (this.t[i + 1] & 0x7FFFFFFFU);
                 d[1] = (d[0] >> 1) ^ this.t[i - 227];
                 if (d[0] % 2 == 1)
                 {
@@ -63,7 +63,7 @@ namespace seedparamsearch2
                 }
             }
             // The last entry wraps to t[0] (already new) and t[396].
-            d[0] = (UInt32)((this.t[623] & 0x80000000U) | (this.t[0] & 0x7FFFFFFFU));
+            d[0] = (this.t[623] & 0x80000000U) | (this.t[0] & 0x7FFFFFFFU);
             d[1] = (d[0] >> 1) ^ this.t[396];
             if (d[0] % 2 == 1)
             {
